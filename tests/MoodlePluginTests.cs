@@ -69,20 +69,14 @@ namespace Lorvator.Plugin.Moodle.Tests
             }
         }
 
+        private void Answering(Action call, string name = "")
+        {
+            Answering(() => { call(); return 0; }, name);
+        }
+
         private ParticipantList ImportClassList()
         {
             return Answering(() => plugin.Import(WriteFile(ClassList)));
-        }
-
-        private static void GivePoints(ParticipantList list)
-        {
-            Question question = new Question();
-            Question spontaneous = new Question();
-            question.Points[1] = 3;
-            question.Points[2] = 5;
-            spontaneous.Points[2] = 1;
-            list.Questions.Add(question);
-            list.SpontaneousQuestions.Add(spontaneous);
         }
 
         [Fact]
@@ -119,9 +113,15 @@ namespace Lorvator.Plugin.Moodle.Tests
         public void ExportWritesTheNamedScoreColumn()
         {
             ParticipantList list = ImportClassList();
-            GivePoints(list);
+            Question question = new Question();
+            Question spontaneous = new Question();
+            question.Points[1] = 3;
+            question.Points[2] = 5;
+            spontaneous.Points[2] = 1;
+            list.Questions.Add(question);
+            list.SpontaneousQuestions.Add(spontaneous);
             string path = Path.Combine(dir, "out.txt");
-            Answering(() => { plugin.Export(list, path); return 0; }, "Quiz 1");
+            Answering(() => plugin.Export(list, path), "Quiz 1");
 
             Assert.Equal("\"First name\",\"Surname\",\"ID number\",\"Email\",Quiz 1" + Environment.NewLine +
                 "Ada,Lovelace,1001,ada@example.org,3" + Environment.NewLine +
@@ -133,7 +133,7 @@ namespace Lorvator.Plugin.Moodle.Tests
         {
             ParticipantList list = ImportClassList();
             string path = Path.Combine(dir, "out.txt");
-            Answering(() => { plugin.Export(list, path); return 0; });
+            Answering(() => plugin.Export(list, path));
 
             Assert.StartsWith("\"First name\",\"Surname\",\"ID number\",\"Email\",Untitled" + Environment.NewLine,
                 File.ReadAllText(path));
@@ -145,7 +145,7 @@ namespace Lorvator.Plugin.Moodle.Tests
             ParticipantList list = new ParticipantList();
             list.CreateParticipant("1001", 1, "Ada", "Lovelace");
             string path = Path.Combine(dir, "out.txt");
-            Answering(() => { plugin.Export(list, path); return 0; });
+            Answering(() => plugin.Export(list, path));
 
             Assert.False(File.Exists(path));
             Assert.DoesNotContain(answered, a => a.StartsWith("NameEntry"));
@@ -156,7 +156,7 @@ namespace Lorvator.Plugin.Moodle.Tests
         {
             ParticipantList list = ImportClassList();
             answered.Clear();
-            Answering(() => { plugin.Export(list); return 0; });
+            Answering(() => plugin.Export(list));
 
             Assert.DoesNotContain(answered, a => a.StartsWith("NameEntry"));
             Assert.Single(Directory.GetFiles(dir));
