@@ -192,9 +192,9 @@ namespace Lorvator.Plugin.Moodle
             List<Question> spontaneousQuestions = results.SpontaneousQuestions;
             String assignmentName = "Score";
             int found = filename.LastIndexOf('\\');
-            using (StreamWriter sw = new StreamWriter(filename))
+            try
             {
-                try
+                using (StreamWriter sw = new StreamWriter(filename))
                 {
                     // The header is written before the quote stripping on the next line. The file
                     // therefore keeps the original quotes.
@@ -203,8 +203,8 @@ namespace Lorvator.Plugin.Moodle
                     
                     // The dialog is modal and is expected to store the chosen name in the
                     // assignmentName setting. The setting is read only after the dialog closes.
-                    NameEntry nextName = new NameEntry();
-                    nextName.ShowDialog();
+                    using (NameEntry nextName = new NameEntry())
+                        nextName.ShowDialog();
                     assignmentName = Properties.Settings.Default.assignmentName; //Acquire name of export line
                         // An unset or empty name still writes a column, headed "Untitled", so the
                         // header keeps one field per data column.
@@ -233,16 +233,16 @@ namespace Lorvator.Plugin.Moodle
                     MessageBox.Show("Successfully exported " + filename.Substring(found + 1));
                     Trace.WriteLine("********** Moodle export was successful **********");
                 }
-                catch (Exception ex)
-                {
-                    Trace.WriteLine("********** Moodle Plugin could not export " + filename.Substring(found + 1) + ". **********");
-                    Trace.WriteLine(ex.ToString());
-                    MessageBox.Show(
-                        "There was an error exporting " + filename.Substring(found + 1),
-                        "Server Error",
-                        MessageBoxButtons.OK,
-                        MessageBoxIcon.Exclamation);
-                }
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine("********** Moodle Plugin could not export " + filename.Substring(found + 1) + ". **********");
+                Trace.WriteLine(ex.ToString());
+                MessageBox.Show(
+                    "There was an error exporting " + filename.Substring(found + 1),
+                    "Server Error",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Exclamation);
             }
         }
 

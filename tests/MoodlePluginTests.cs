@@ -146,8 +146,11 @@ namespace Lorvator.Plugin.Moodle.Tests
             list.CreateParticipant("1001", 1, "Ada", "Lovelace");
             string path = Path.Combine(dir, "out.txt");
             Answering(() => plugin.Export(list, path));
+            ParticipantList imported = ImportClassList();
+            Answering(() => plugin.Export(imported, Path.Combine(dir, "missing", "out.txt")));
 
             Assert.False(File.Exists(path));
+            Assert.Single(answered, a => a.EndsWith("Server Error"));
             Assert.DoesNotContain(answered, a => a.StartsWith("NameEntry"));
         }
 
